@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class Items
+{
+	/// <summary>
+	/// Slots are matched by number: itemN, itemNtext and itemNAnimHolder should all be set up for
+	/// the same slot.
+	/// </summary>
+	public Image item1;
+	public Image item2;
+	public Image item3;
+	public Image item4;
+
+	public Text item1text;
+	public Text item2text;
+	public Text item3text;
+	public Text item4text;
+
+	public GameObject item1AnimHolder;
+	public GameObject item2AnimHolder;
+	public GameObject item3AnimHolder;
+	public GameObject item4AnimHolder;
+}

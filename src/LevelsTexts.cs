@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+
+/// <summary>
+/// Serializable so its text arrays appear in the inspector of the owning component.
+/// </summary>
+[Serializable]
+public class LevelsTexts
+{
+	public Text[] lockTexts;
+	public Text[] pointsToNextStars;
+	public Text[] playButtons;
+}
