@@ -5,12 +5,12 @@ using System;
 [Serializable]
 public class BingoL10 : MonoBehaviour {
 
-    public GameObject bingoTextObject;
-    public Animator bingoTextAnimationObject;
+    public GameObject bingo;
+    public Animator bingoAnimator;
 
     //--- bingo ---
     //objects used for animation and set text in bingo panel
-    public Text bingoText;
+    public Text bingoMultiplierText;
     //to get animation for hashTools.animatorhash
     public int bingoStateHash;
 

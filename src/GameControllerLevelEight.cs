@@ -13,13 +13,13 @@ using UnityEngine.UI;
 public class GameControllerLevelEight : MonoBehaviour
 {
 
-	public ScriptsL8 scripts;
-	public ItemsL8 items;
-	public CombosL8 combos;
-	public GamesL8 games;
-	public MenusL8 menus;
-	public HintL8 hints;
-	public BingoL8 bingos;
+	public ScriptsL5 scripts;
+	public ItemsL5 items;
+	public CombosL5 combos;
+	public GamesL5 games;
+	public MenusL5 menus;
+	public HintL5 hints;
+	public BingoL5 bingos;
 
 	public MenuManager menuManager;
 
@@ -251,7 +251,12 @@ public class GameControllerLevelEight : MonoBehaviour
 
 		// Waits for the pause menu animation to finish before hiding the round and stopping
 		// coroutines, so the menu can finish its transition.
-		switch (GeneralSettings.gameNumberInLevel[0]) {
+		// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+		if (GeneralSettings.world2CurrentLevel == 5)
+		{
+			games.gameTA.SetActive(false);
+		}
+		else switch (GeneralSettings.world2GameNumberInLevel[4]) {
 		case 1:
 			games.game1.SetActive(false);
 			break;

@@ -277,7 +277,12 @@ public class GameControllerLevelFive : MonoBehaviour
 			yield return null;
 		} while (animator.GetCurrentAnimatorStateInfo (0).normalizedTime < 1.0f);
 
-		switch (GeneralSettings.gameNumberInLevel [0]) {
+		// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+		if (GeneralSettings.currentLevel == 8)
+		{
+			games.gameTA.SetActive(false);
+		}
+		else switch (GeneralSettings.gameNumberInLevel[7]) {
 		case 1:
 			games.game1.SetActive (false);
 			break;

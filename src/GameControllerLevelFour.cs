@@ -7,19 +7,19 @@ using System.Linq; //Dictionary
 public class GameControllerLevelFour : MonoBehaviour {
 
     [Header("Scripts")]
-    public ScriptsL4 scripts;
+    public ScriptsL5 scripts;
     [Header("Items")]
-    public ItemsL4 items;
+    public ItemsL5 items;
     [Header("Combo")]
-    public CombosL4 combos;
+    public CombosL5 combos;
     [Header("Games Holders")]
-    public GamesL4 games;
+    public GamesL5 games;
     [Header("Menus")]
-    public MenusL4 menus;
+    public MenusL5 menus;
     [Header("Hints")]
-    public HintL4 hints;
+    public HintL5 hints;
     [Header("BINGO")]
-    public BingoL4 bingos;
+    public BingoL5 bingos;
 
     [HideInInspector]
     public int pointsSum;
@@ -331,9 +331,12 @@ public class GameControllerLevelFour : MonoBehaviour {
             info = animator.GetCurrentAnimatorStateInfo(0);
         } while (info.normalizedTime < 1.0f);
 
-        // The game to disable is chosen by the number stored at index 0, not the per-level index
-        // used elsewhere.
-        switch (GeneralSettings.gameNumberInLevel[0])
+        // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+        if (GeneralSettings.currentLevel == 6)
+        {
+            games.gameTA.SetActive(false);
+        }
+        else switch (GeneralSettings.gameNumberInLevel[5])
         {
             case 1:
                 games.game1.SetActive(false);

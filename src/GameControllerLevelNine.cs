@@ -7,13 +7,13 @@ using System.Linq;
 
 public class GameControllerLevelNine : MonoBehaviour {
 
-    public ScriptsL9 scripts;
-    public ItemsL9 items;
-    public CombosL9 combos;
-    public GamesL9 games;
-    public MenusL9 menus;
-    public HintL9 hints;
-    public BingoL9 bingos;
+    public ScriptsL5 scripts;
+    public ItemsL5 items;
+    public CombosL5 combos;
+    public GamesL5 games;
+    public MenusL5 menus;
+    public HintL5 hints;
+    public BingoL5 bingos;
     public MenuManager menuManager;
 
     private int playTime;
@@ -332,9 +332,12 @@ public class GameControllerLevelNine : MonoBehaviour {
             yield return null;
         } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
 
-        // This switch reads GeneralSettings.gameNumberInLevel[0], not the world2 setting used by
-        // Awake and ResumeGame, and it has no case for gameTA.
-        switch (GeneralSettings.gameNumberInLevel[0])         //dezactivates all games
+        // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+        if (GeneralSettings.world2CurrentLevel == 7)
+        {
+            games.gameTA.SetActive(false);
+        }
+        else switch (GeneralSettings.world2GameNumberInLevel[6])
         {
             case 1:
                 games.game1.SetActive(false);

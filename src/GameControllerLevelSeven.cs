@@ -283,7 +283,12 @@ public class GameControllerLevelSeven : MonoBehaviour {
 			
 						stateInfo = animator.GetCurrentAnimatorStateInfo (0);
 				} while (stateInfo.normalizedTime < 1f);
-				switch (GeneralSettings.gameNumberInLevel [0]) {
+				// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+				if (GeneralSettings.world2CurrentLevel == 3)
+				{
+					games.gameTA.SetActive(false);
+				}
+				else switch (GeneralSettings.world2GameNumberInLevel[2]) {
 				case 1:
 						games.game1.SetActive (false);
 						break;

@@ -5,13 +5,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class GameControllerLevelSix : MonoBehaviour {
-	public ScriptsL6 scripts;
-	public ItemsL6 items;
-	public CombosL6 combos;
-	public GamesL6 games;
-	public MenusL6 menus;
-	public HintL6 hints;
-	public BingoL6 bingos;
+	public ScriptsL5 scripts;
+	public ItemsL5 items;
+	public CombosL5 combos;
+	public GamesL5 games;
+	public MenusL5 menus;
+	public HintL5 hints;
+	public BingoL5 bingos;
 	public MenuManager menuManager;
 		
 	private int playTime = 0, minutes = 0, seconds = 0;
@@ -273,9 +273,12 @@ public class GameControllerLevelSix : MonoBehaviour {
 			
         }while (animStateInfo.normalizedTime < 1);
 		
-		// Selects the game by GeneralSettings.gameNumberInLevel[0], the array named here, not
-		// world2GameNumberInLevel.
-		switch (GeneralSettings.gameNumberInLevel[0])
+		// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+		if (GeneralSettings.world2CurrentLevel == 1)
+		{
+			games.gameTA.SetActive(false);
+		}
+		else switch (GeneralSettings.world2GameNumberInLevel[0])
 		{
 			case 1: { games.game1.SetActive(false); } break;
 			case 2: { games.game2.SetActive(false); } break;

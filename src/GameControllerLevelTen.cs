@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public class GameControllerLevelTen : MonoBehaviour {
     
     //scripts
-    public ScriptsL10 scripts;
+    public ScriptsL5 scripts;
 
     //items
     public ItemsL10 items;
@@ -359,8 +359,12 @@ public class GameControllerLevelTen : MonoBehaviour {
         }
         while (animationState.normalizedTime < 1.0f);
 
-        // Reads gameNumberInLevel[0], not the world2 array that the other switches use.
-        switch (GeneralSettings.gameNumberInLevel[0])
+        // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+        if (GeneralSettings.world2CurrentLevel == 9)
+        {
+            games.gameTA.SetActive(false);
+        }
+        else switch (GeneralSettings.world2GameNumberInLevel[8])
         {
             case 1:
                 games.game1.SetActive(false);

@@ -7,13 +7,13 @@ using UnityEngine.UI;
 public class GameControllerLevelThree : MonoBehaviour {
 
     #region prefab references
-    public ScriptsL3 scripts;
-    public ItemsL3 items;
-    public CombosL3 combos;
-    public GamesL3 games;
-    public MenusL3 menus;
-    public HintL3 hints;
-    public BingoL3 bingos;
+    public ScriptsL5 scripts;
+    public ItemsL5 items;
+    public CombosL5 combos;
+    public GamesL5 games;
+    public MenusL5 menus;
+    public HintL5 hints;
+    public BingoL5 bingos;
     public MenuManager menuManager;
     #endregion
 
@@ -339,10 +339,12 @@ public class GameControllerLevelThree : MonoBehaviour {
         while (1.0f > currentBingoState.normalizedTime);
 
 
-        // Indexes gameNumberInLevel with 0 and not with the current level's enum value as the
-        // other switches do, so which scene gets hidden here depends on element 0 alone, whatever
-        // level is running.
-        switch (GeneralSettings.gameNumberInLevel[0])
+        // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+        if (GeneralSettings.currentLevel == 4)
+        {
+            games.gameTA.SetActive(false);
+        }
+        else switch (GeneralSettings.gameNumberInLevel[(int)Levels.Level3])
         {
             case 1:
                 if (games.game1.activeSelf == true)

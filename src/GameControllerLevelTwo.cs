@@ -407,10 +407,12 @@ public class GameControllerLevelTwo : MonoBehaviour
             yield return null;           
         } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
 
-        // Only index 0 of gameNumberInLevel is read here, while Awake and ResumeGame read index 1
-        // or 2 for the current level; the game1..game6 object hidden after the pause animation is
-        // whichever one index 0 selects.
-        switch (GeneralSettings.gameNumberInLevel[0])
+        // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
+        if (GeneralSettings.currentLevel == 2)
+        {
+            games.gameTA.SetActive(false);
+        }
+        else switch (GeneralSettings.gameNumberInLevel[1])
         {
             case 1:
                 games.game1.SetActive(false);

@@ -5,30 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [Serializable]
-public class Logo
-{
-    public Text hiddenObjectText;
-    public Text gameText;
-    public Text startButton;
-    public Text freeSimilarGames;
-}
-
-[Serializable]
-public class WorldsTexts
-{
-    public Text[] lockTexts;
-    public Text[] playButtons;
-}
-
-[Serializable]
-public class LevelsTexts
-{
-    public Text[] lockTexts;
-    public Text[] pointsToNextStars;
-    public Text[] playButtons;
-}
-
-[Serializable]
 public class MenuSettingsTexts
 {
     public Text lngEnglish;

@@ -9,6 +9,8 @@ public class MenuManager : MonoBehaviour {
     public GameObject[] disabledObjects;
     private int disabledObjectsArraySize;
 
+    public Menu CurrentMenu { get; set; }
+
 	// Use this for initialization
 	void Start () {
         // The length is cached at Start, so entries must be assigned before then. A longer array
@@ -27,6 +29,19 @@ public class MenuManager : MonoBehaviour {
         {
             objectToHide.SetActive(false);
         }
+    }
+
+    public void EnableObject (GameObject objectToShow)
+    {
+        if (objectToShow != null)
+        {
+            objectToShow.SetActive(true);
+        }
+    }
+
+    public void LoadScene (string sceneName)
+    {
+        Application.LoadLevel(sceneName);
     }
 
     public void ShowMenu (GameObject objectToShow)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class Variables: MonoBehaviour
+public partial class Variables: MonoBehaviour
 {
 	public static int[] isLevelUnlocked;
 	public static int[] isWorld2LevelUnlocked;
