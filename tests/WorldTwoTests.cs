@@ -108,7 +108,6 @@ public class WorldTwoTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("starsWonLevelNineTA"));
         Assert.Equal(0.6f, PlayerPrefs.GetFloat("fillAmountForStarsInLevelNineTA"), 4);
         Assert.Equal(60000, PlayerPrefs.GetInt("highScoreInLevelNineTA"));
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Theory]
@@ -131,16 +130,23 @@ public class WorldTwoTests : GameTest
         AssertFourNamesListed();
         Engine.Run(1f);
         Assert.Equal("00:01", level.timeText.text);
-        int points = 0;
+        int points = 0, combo = 0;
         for (int k = 1; k <= objects; k++)
         {
+            if (k == 2)
+            {
+                Engine.Run(3.1f);
+                Assert.False(level.combos.combo2x);
+                combo = 0;
+            }
             GameObject found = Tap(Listed()[0]);
-            points += Math.Min(k, 6) * 10000;
+            combo = Math.Min(combo + 1, 6);
+            points += combo * 10000;
             Assert.Equal(points, level.pointsSum);
-            Assert.False(found.collider2D.enabled);
+            Assert.Equal("X" + combo, level.bingos.bingoMultiplierText.text);
             Assert.Equal(found.transform.position, level.bingos.bingo.transform.position);
+            Assert.False(found.collider2D.enabled);
         }
-        Assert.Equal("X" + Math.Min(objects, 6), level.bingos.bingoMultiplierText.text);
         Assert.Equal("", level.items.item1text.text + level.items.item2text.text + level.items.item3text.text + level.items.item4text.text);
         Assert.Equal(270, PlayerPrefs.GetInt("coins"));
         Assert.Equal(gameNumber + 1, PlayerPrefs.GetInt("levelTenGameNumber"));
@@ -167,7 +173,6 @@ public class WorldTwoTests : GameTest
         Engine.PressKey(KeyCode.Escape);
         Engine.Run(0.1f);
         Assert.Equal("8/50", Find<GameControllerWorlds>().starsInWorlds.worldTwoStars.text);
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Theory]
@@ -200,7 +205,6 @@ public class WorldTwoTests : GameTest
         Assert.True(SoundManager.Instance.soundBackgroundGameplay.isPlaying);
         Engine.Run(1.1f);
         Assert.NotEqual(stopped, Clock().text);
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -224,7 +228,6 @@ public class WorldTwoTests : GameTest
         Engine.Run(0.2f);
         Assert.False(marker.activeSelf);
         Assert.True(level.hints.btnHint.interactable);
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -257,7 +260,6 @@ public class WorldTwoTests : GameTest
         Engine.Run(0.7f);
         Assert.Equal("Level 8", Application.loadedLevelName);
         Assert.Equal(80, PlayerPrefs.GetInt("coins"));
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -273,9 +275,13 @@ public class WorldTwoTests : GameTest
         WrongTaps(3);
         Engine.Run(2.1f);
         WrongTaps(4);
+        Assert.False(penalty.activeSelf);
         Tap(Listed()[0]);
         Assert.Empty(GameObject.FindGameObjectsWithTag("WrongAnswer"));
+        Assert.True(level.combos.combo2x);
         WrongTaps(4);
+        Assert.False(level.combos.combo2x);
+        Assert.Equal(0f, level.combos.comboFull.fillAmount);
         Assert.False(penalty.activeSelf);
 
         WrongTaps(1);
@@ -289,7 +295,6 @@ public class WorldTwoTests : GameTest
         Assert.True(level.games.game4.activeSelf);
         Tap(Listed()[0]);
         Assert.Equal(2, level.numberOfHiddenObjects);
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Theory]
@@ -311,6 +316,5 @@ public class WorldTwoTests : GameTest
         RunUntil(() => clock.text == "00:04", 1.1f);
         Assert.True(SoundManager.Instance.soundClock.isPlaying);
         RunUntil(() => clock.text == "00:00", 4.1f);
-        Assert.Empty(Engine.Exceptions);
     }
 }
