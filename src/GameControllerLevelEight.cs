@@ -247,7 +247,7 @@ public class GameControllerLevelEight : MonoBehaviour
 	{
 		do {
 			yield return null;
-		} while (animator.GetCurrentAnimatorStateInfo (0).normalizedTime < 1.0f);
+		} while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo (0).normalizedTime < 1.0f);
 
 		// Waits for the pause menu animation to finish before hiding the round and stopping
 		// coroutines, so the menu can finish its transition.
@@ -300,6 +300,7 @@ public class GameControllerLevelEight : MonoBehaviour
 
 	public void ResumeGame ()
 	{
+		StopAllCoroutines ();
 		Variables.startGame = true;
 		Variables.pauseOn = false;
 
@@ -776,6 +777,7 @@ public class GameControllerLevelEight : MonoBehaviour
 			// VideoForCoinsYes and VideoForCoinsNo both reverse this.
 			menuManager.ShowMenu (menus.videoForCoinsMenu);
 			Variables.startGame = false;
+			StopAllCoroutines ();
 			Variables.pauseOn = true;
 	
 			if (GeneralSettings.world2CurrentLevel == 4) {

@@ -275,7 +275,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	{
 		do {
 			yield return null;
-		} while (animator.GetCurrentAnimatorStateInfo (0).normalizedTime < 1.0f);
+		} while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo (0).normalizedTime < 1.0f);
 
 		// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
 		if (GeneralSettings.currentLevel == 8)
@@ -323,6 +323,7 @@ public class GameControllerLevelFive : MonoBehaviour
 
 	public void ResumeGame ()
 	{
+		StopAllCoroutines ();
 		Variables.startGame = true;
 		Variables.pauseOn = false;
 		
@@ -782,6 +783,7 @@ public class GameControllerLevelFive : MonoBehaviour
 			menuManager.ShowMenu (menus.videoForCoinsMenu);
 			
 			Variables.startGame = false;
+			StopAllCoroutines ();
 			Variables.pauseOn = true;
 
 			if (GeneralSettings.currentLevel == 7) {

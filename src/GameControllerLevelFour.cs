@@ -321,15 +321,16 @@ public class GameControllerLevelFour : MonoBehaviour {
     /// </summary>
     public IEnumerator WaitForAnimation(Animator animator)
     { //While info is Normal then wait for the animation
-        // The game is deactivated only once the pause animation on layer 0 has played to its end.
-        // A looping state with a normalized time below 1 would keep waiting.
+        // The game is deactivated once the pause animation on layer 0 has played to its end, or
+        // the pause menu is hidden. A looping state with a normalized time below 1 would keep
+        // waiting.
         AnimatorStateInfo info;
         //wait for the animation to be finished then run the games
         do
         {
             yield return null;
             info = animator.GetCurrentAnimatorStateInfo(0);
-        } while (info.normalizedTime < 1.0f);
+        } while (animator.gameObject.activeInHierarchy && info.normalizedTime < 1.0f);
 
         // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
         if (GeneralSettings.currentLevel == 6)
@@ -385,6 +386,7 @@ public class GameControllerLevelFour : MonoBehaviour {
 
     public void ResumeGame()
     {
+        StopAllCoroutines();
         Variables.startGame = true;
         Variables.pauseOn = false;
 
@@ -1021,6 +1023,7 @@ public class GameControllerLevelFour : MonoBehaviour {
             // Opening the coin offer pauses play like the pause menu. Any running clock loop ends
             // after its current one-second wait.
             Variables.startGame = false;
+            StopAllCoroutines();
             Variables.pauseOn = true;
             ////Disableing the game, dependent on the Level			
 

@@ -326,11 +326,11 @@ public class GameControllerLevelNine : MonoBehaviour {
     {
         // The loop checks after yielding at least one frame, so the Animator has entered its new
         // state before normalizedTime is read. Only layer 0 is checked, and the loop ends once the
-        // clip has played through once.
+        // clip has played through once or the pause menu is hidden.
         do
         {
             yield return null;
-        } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
+        } while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
 
         // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
         if (GeneralSettings.world2CurrentLevel == 7)
@@ -386,6 +386,7 @@ public class GameControllerLevelNine : MonoBehaviour {
 
     public void ResumeGame()
     {
+        StopAllCoroutines();
         Variables.startGame = true;
         Variables.pauseOn = false;
 
@@ -1007,6 +1008,7 @@ public class GameControllerLevelNine : MonoBehaviour {
             // WaitForAnimation.
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
+            StopAllCoroutines();
             Variables.pauseOn = true;
 
             switch (GeneralSettings.world2CurrentLevel)         //dezactivates all games

@@ -173,6 +173,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 	}
 	
 	void Update () {
+		QuitGame();
 		if(Variables.startGame)
 		{
 			TimeStart();
@@ -264,7 +265,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 			//get current playing animation configuration
 			animState = animator.GetCurrentAnimatorStateInfo(0);
 			//auto exit from current animation counter
-			 if(animState.normalizedTime >= 1.0f)
+			 if(animState.normalizedTime >= 1.0f || !animator.gameObject.activeInHierarchy)
 			 {
 				switch(GeneralSettings.gameNumberInLevel[0])
 				{
@@ -297,7 +298,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 				SoundManager.Instance.BackgroundMenuMusicPlay();
 				SoundManager.Instance.SoundClickPlay();
 			 }
-		} while( animState.normalizedTime < 1.0f );
+		} while( animState.normalizedTime < 1.0f && animator.gameObject.activeInHierarchy );
 	}	
 	#region button functions
 	public void PauseGame()
@@ -310,6 +311,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 	
 	public void ResumeGame()
 	{
+		StopAllCoroutines();
 		Variables.startGame = true;
 		Variables.pauseOn = false;
 		//active game object depend on level
@@ -849,6 +851,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 			// hidden, and menu music plays until the player answers yes or no.
 			menuManager.ShowMenu(menus.videoForCoinsMenu);
 			Variables.startGame = false;
+			StopAllCoroutines();
 			Variables.pauseOn = true;
 			switch(GeneralSettings.gameNumberInLevel[0])
 			{

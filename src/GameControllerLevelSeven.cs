@@ -282,7 +282,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 						yield return null; 
 			
 						stateInfo = animator.GetCurrentAnimatorStateInfo (0);
-				} while (stateInfo.normalizedTime < 1f);
+				} while (animator.gameObject.activeInHierarchy && stateInfo.normalizedTime < 1f);
 				// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
 				if (GeneralSettings.world2CurrentLevel == 3)
 				{
@@ -330,10 +330,11 @@ public class GameControllerLevelSeven : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Starts a fresh clock coroutine. The one from before the pause was ended by
-		/// WaitForAnimation.
+		/// Stops the clock coroutine from before the pause and a pending WaitForAnimation, then
+		/// starts a fresh clock coroutine.
 		/// </summary>
 		public void ResumeGame () {
+				StopAllCoroutines ();
 				Variables.startGame = true;
 				Variables.pauseOn = false;
 				if (GeneralSettings.world2CurrentLevel == 2) {
@@ -828,6 +829,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 				try {
 						menuManager.ShowMenu(menus.videoForCoinsMenu);
 						Variables.startGame = false;
+						StopAllCoroutines ();
 						Variables.pauseOn = true;
 						
 						if (GeneralSettings.world2CurrentLevel == 2) {

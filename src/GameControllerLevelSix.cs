@@ -271,7 +271,7 @@ public class GameControllerLevelSix : MonoBehaviour {
             yield return null;
 			animStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 			
-        }while (animStateInfo.normalizedTime < 1);
+        }while (animator.gameObject.activeInHierarchy && animStateInfo.normalizedTime < 1);
 		
 		// Hides the game that ResumeGame shows again: the time-attack game or the level's game.
 		if (GeneralSettings.world2CurrentLevel == 1)
@@ -311,11 +311,12 @@ public class GameControllerLevelSix : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Each resume starts a new timer coroutine, relying on the earlier one having been stopped;
-	/// two running at once would tick twice per second.
+	/// Each resume stops the earlier timer coroutine and any pending animation wait, then starts
+	/// a new timer; two running at once would tick twice per second.
 	/// </summary>
 	public void ResumeGame()
 	{
+		StopAllCoroutines();
 		Variables.startGame = true;
 		Variables.pauseOn = false;
 		
@@ -766,6 +767,7 @@ public class GameControllerLevelSix : MonoBehaviour {
     	{
 			menuManager.ShowMenu(menus.videoForCoinsMenu);
 			Variables.startGame = false;
+			StopAllCoroutines();
 			Variables.pauseOn = true;
 		
 			if(GeneralSettings.world2CurrentLevel == 0)

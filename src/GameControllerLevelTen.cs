@@ -264,8 +264,8 @@ public class GameControllerLevelTen : MonoBehaviour {
     {
         while (Variables.startGame)
         {
-            // The flag is checked only before each wait, so a loop can survive a quick pause and
-            // resume. If a new timer is started on resume, two loops may then tick at once.
+            // The flag is checked only before each wait, so a loop could survive a quick pause and
+            // resume: ResumeGame and BuyCoins stop it before a new timer starts.
             yield return new WaitForSeconds(1);
             playTime++;
             seconds = playTime % 60;
@@ -357,7 +357,7 @@ public class GameControllerLevelTen : MonoBehaviour {
             yield return null;
             animationState = animator.GetCurrentAnimatorStateInfo(0);
         }
-        while (animationState.normalizedTime < 1.0f);
+        while (animator.gameObject.activeInHierarchy && animationState.normalizedTime < 1.0f);
 
         // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
         if (GeneralSettings.world2CurrentLevel == 9)
@@ -408,6 +408,7 @@ public class GameControllerLevelTen : MonoBehaviour {
 
     public void ResumeGame()
     {
+        StopAllCoroutines();
         Variables.startGame = true;
         Variables.pauseOn = false;
 
@@ -995,6 +996,7 @@ public class GameControllerLevelTen : MonoBehaviour {
             // They end on their own once startGame becomes false.
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
+            StopAllCoroutines();
             Variables.pauseOn = true;
 
             if (GeneralSettings.world2CurrentLevel == 8)

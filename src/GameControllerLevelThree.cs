@@ -336,7 +336,7 @@ public class GameControllerLevelThree : MonoBehaviour {
 
             currentBingoState = animator.GetCurrentAnimatorStateInfo (0);
         }
-        while (1.0f > currentBingoState.normalizedTime);
+        while (animator.gameObject.activeInHierarchy && 1.0f > currentBingoState.normalizedTime);
 
 
         // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
@@ -406,6 +406,7 @@ public class GameControllerLevelThree : MonoBehaviour {
 
     public void ResumeGame()
     {
+        StopAllCoroutines();
         Variables.startGame = true;
         Variables.pauseOn = false;
 
@@ -997,6 +998,7 @@ public class GameControllerLevelThree : MonoBehaviour {
             menuManager.ShowMenu(menus.videoForCoinsMenu);
 
             Variables.startGame = false;
+            StopAllCoroutines();
             Variables.pauseOn = true;
 
             if (GeneralSettings.currentLevel == 3)

@@ -401,11 +401,11 @@ public class GameControllerLevelTwo : MonoBehaviour
     {
         // Waits at least one frame before reading the state, then keeps yielding until layer 0's
         // current state reports normalizedTime of 1 or more, meaning the pause menu animation has
-        // played through once.
+        // played through once, or until the pause menu is hidden, as the penalty menu does.
         do
         {
             yield return null;           
-        } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
+        } while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
 
         // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
         if (GeneralSettings.currentLevel == 2)
@@ -458,11 +458,12 @@ public class GameControllerLevelTwo : MonoBehaviour
     }
 
     /// <summary>
-    /// Each resume path starts a new timer coroutine. It relies on PauseGame's animation wait
-    /// having called StopAllCoroutines first, otherwise two timers would tick at the same time.
+    /// Each resume path starts a new timer coroutine once the earlier one is stopped (here, or in
+    /// BuyCoins for the video offer), otherwise two timers would tick at the same time.
     /// </summary>
     public void ResumeGame()
     {
+        StopAllCoroutines();
         Variables.startGame = true;
         Variables.pauseOn = false;
         
@@ -930,8 +931,7 @@ public class GameControllerLevelTwo : MonoBehaviour
             timerForWrongAnswers = 0f;
             isWrongAnswer = false;            
             // PauseGame opens the normal pause menu and starts its animation wait. That menu is
-            // then hidden and the penalty menu shown, but WaitForAnimation keeps running on the
-            // hidden pause menu's Animator.
+            // then hidden and the penalty menu shown, which ends the wait at once.
             PauseGame();
 
             if (menus.pauseMenu.activeSelf)
@@ -1071,6 +1071,7 @@ public class GameControllerLevelTwo : MonoBehaviour
         {
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
+            StopAllCoroutines();
             Variables.pauseOn = true;
 
             if (GeneralSettings.currentLevel == 1)

@@ -46,6 +46,12 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
+    /// <summary>The seconds a level's "mm:ss" clock shows.</summary>
+    protected static int Seconds(string clock)
+    {
+        return (int)TimeSpan.Parse("00:" + clock).TotalSeconds;
+    }
+
     protected static T Find<T>() where T : Component
     {
         return Resources.FindObjectsOfTypeAll<T>()[0];

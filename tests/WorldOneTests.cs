@@ -186,20 +186,38 @@ public class WorldOneTests : GameTest
 
     [Theory]
     [InlineData(1, 0, "game1")]
+    [InlineData(2, 1, "game3")]
+    [InlineData(2, 2, "gameTA")]
+    [InlineData(3, 3, "game4")]
     [InlineData(3, 4, "gameTA")]
+    [InlineData(4, 5, "game2")]
+    [InlineData(4, 6, "gameTA")]
+    [InlineData(5, 7, "game6")]
+    [InlineData(5, 8, "gameTA")]
     public void PauseStopsTheClockAndHidesTheRunningGameAndResumeBringsBothBack(int number, int slot, string running)
     {
+        if (running != "gameTA")
+        {
+            PlayerPrefs.SetInt("level" + Names[number - 1] + "GameNumber", running[4] - '0');
+        }
         dynamic level = Play(number, slot);
         GameObject game = Game(level, running);
         AudioSource gameplayMusic = SoundManager.Instance.soundBackgroundGameplay, menuMusic = SoundManager.Instance.soundBackgroundMenu;
-        Engine.Run(2f);
+        Engine.Run(1f);
+        level.PauseGame();
+        Engine.Run(0.5f);
+        level.ResumeGame();
+        string time = level.timeText.text;
+        Engine.Run(2.05f);
+        Assert.True(game.activeSelf && Variables.startGame);
+        Assert.Equal(2, Math.Abs(Seconds(level.timeText.text) - Seconds(time)));
         level.PauseGame();
         Assert.True(level.menus.pauseMenu.activeSelf);
         Engine.Run(0.9f);
         Assert.True(game.activeSelf);
         Engine.Run(0.2f);
         Assert.False(game.activeSelf);
-        string time = level.timeText.text;
+        time = level.timeText.text;
         Assert.True(menuMusic.isPlaying && !gameplayMusic.isPlaying);
         Engine.Run(2f);
         Assert.Equal(time, level.timeText.text);
@@ -210,6 +228,25 @@ public class WorldOneTests : GameTest
         Assert.True(gameplayMusic.isPlaying && !menuMusic.isPlaying);
         Engine.Run(1.05f);
         Assert.NotEqual(time, level.timeText.text);
+    }
+
+    [Theory]
+    [InlineData(1, 0)]
+    [InlineData(2, 1)]
+    [InlineData(3, 3)]
+    [InlineData(4, 5)]
+    [InlineData(5, 7)]
+    public void AnAnswerToTheVideoOfferWithinASecondLeavesTheClockAtOneSecondASecond(int number, int slot)
+    {
+        PlayerPrefs.SetInt("coins", 0);
+        dynamic level = Play(number, slot);
+        Engine.Run(1.5f);
+        level.Hint();
+        Engine.Run(0.2f);
+        level.VideoForCoinsNo();
+        int time = Seconds(level.timeText.text);
+        Engine.Run(3.05f);
+        Assert.Equal(time + 3, Seconds(level.timeText.text));
     }
 
     [Fact]

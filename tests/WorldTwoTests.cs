@@ -177,16 +177,29 @@ public class WorldTwoTests : GameTest
 
     [Theory]
     [InlineData(0, 3, "game3")]
+    [InlineData(1, 1, "gameTA")]
+    [InlineData(2, 5, "game5")]
     [InlineData(3, 1, "gameTA")]
     [InlineData(4, 6, "game6")]
+    [InlineData(5, 1, "gameTA")]
+    [InlineData(6, 2, "game2")]
     [InlineData(7, 1, "gameTA")]
     [InlineData(8, 4, "game4")]
+    [InlineData(9, 1, "gameTA")]
     public void PauseHidesTheRunningGameAndStopsTheClockAndResumeShowsIt(int slot, int gameNumber, string gameName)
     {
         PlayerPrefs.SetInt("level" + Slots[slot] + "GameNumber", gameNumber);
         Play(slot);
         GameObject controller = GameObject.Find("GameController"), game = Obj(gameName);
         Assert.True(game.activeSelf);
+        Engine.Run(1f);
+        controller.SendMessage("PauseGame");
+        Engine.Run(0.5f);
+        controller.SendMessage("ResumeGame");
+        int time = Seconds(Clock().text);
+        Engine.Run(2.05f);
+        Assert.True(game.activeSelf && Variables.startGame);
+        Assert.Equal(2, Math.Abs(Seconds(Clock().text) - time));
         controller.SendMessage("PauseGame");
         Assert.True(Obj("pauseMenu").activeSelf);
         Assert.False(Variables.startGame);
@@ -260,6 +273,26 @@ public class WorldTwoTests : GameTest
         Engine.Run(0.7f);
         Assert.Equal("Level 8", Application.loadedLevelName);
         Assert.Equal(80, PlayerPrefs.GetInt("coins"));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(2)]
+    [InlineData(4)]
+    [InlineData(6)]
+    [InlineData(8)]
+    public void AnAnswerToTheVideoOfferWithinASecondLeavesTheClockAtOneSecondASecond(int slot)
+    {
+        PlayerPrefs.SetInt("coins", 0);
+        Play(slot);
+        GameObject controller = GameObject.Find("GameController");
+        Engine.Run(1.5f);
+        controller.SendMessage("Hint");
+        Engine.Run(0.2f);
+        controller.SendMessage("VideoForCoinsNo");
+        int time = Seconds(Clock().text);
+        Engine.Run(3.05f);
+        Assert.Equal(time + 3, Seconds(Clock().text));
     }
 
     [Fact]
