@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 3: the menu scene, from the start, through the buttons' own methods.
+/// The menu scene, from the start, through the buttons' own methods.
 /// </summary>
 public class MenuTests : GameTest
 {

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 2: the start scene and the managers that live through the whole run.
+/// The start scene and the managers that live through the whole run.
 /// </summary>
 public class StartTests : GameTest
 {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 4: world one's levels, from the start through the menu's level buttons.
+/// World one's levels, from the start through the menu's level buttons.
 /// </summary>
 public class WorldOneTests : GameTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 5: world two's levels, from the start through the world-two level buttons.
+/// World two's levels, from the start through the world-two level buttons.
 /// </summary>
 public class WorldTwoTests : GameTest
 {
