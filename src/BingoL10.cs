@@ -11,7 +11,7 @@ public class BingoL10 : MonoBehaviour {
     //--- bingo ---
     //objects used for animation and set text in bingo panel
     public Text bingoMultiplierText;
-    //to get animation for hashTools.animatorhash
+    //to get animation for Animator.StringToHash
     public int bingoStateHash;
 
 }
