@@ -1238,7 +1238,7 @@ public class GameControllerLevelNine : MonoBehaviour {
     {
         // ScreenToWorldPoint is used with the screen position as given, so v.z sets the depth at
         // which the point is taken from the camera.
-        Vector2 v2 = (Vector2)Camera.main.ScreenToWorldPoint(v);   //convert from vector3 to vector2
+        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);   //convert from vector3 to vector2
         // A zero direction makes the cast a point test at v2. Only enabled 2D colliders can be
         // hit, so normally only the current target is found.
         RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero);

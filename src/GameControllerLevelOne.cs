@@ -978,7 +978,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 			currentUsedFont = russianFont;
 			// FindObjectsOfTypeAll also returns inactive objects, so hidden menus get the new font
 			// too.
-			Text [] _AllObjects = Resources.FindObjectsOfTypeAll<Text>() as Text[];
+			Text [] _AllObjects = Resources.FindObjectsOfTypeAll<Text>();
 			foreach( Text _Object in _AllObjects)
 			{
 				if (_Object.font == normalFont)
@@ -993,7 +993,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 		if(PlayerPrefs.GetString("choosenLanguage") != "_rus" && currentUsedFont == russianFont)
 		{
 			currentUsedFont = normalFont;
-			Text [] _AllObjects2 = Resources.FindObjectsOfTypeAll<Text>() as Text[];
+			Text [] _AllObjects2 = Resources.FindObjectsOfTypeAll<Text>();
 			foreach( Text _Object2 in _AllObjects2)
 			{
 				if (_Object2.font == russianFont)

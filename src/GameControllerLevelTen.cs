@@ -1229,7 +1229,7 @@ public class GameControllerLevelTen : MonoBehaviour {
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 vector2dir = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 vector2dir = Camera.main.ScreenToWorldPoint(v);
 
         RaycastHit2D ray2d = Physics2D.Raycast(vector2dir, Vector2.zero);
 

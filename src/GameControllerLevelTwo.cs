@@ -593,7 +593,7 @@ public class GameControllerLevelTwo : MonoBehaviour
             // Each display key maps to exactly one scene object named Object_1 to Object_37.
             // Renaming a scene object or a key breaks that link without an error, and
             // GameObject.Find returns null when no active object has that name.
-            switch (hiddenObjectsDictionary.First().Key.ToString())
+            switch (hiddenObjectsDictionary.First().Key)
             {
                 case ("Tea"):
                     GameObject.Find("Object_1").collider2D.enabled = true;
@@ -713,7 +713,7 @@ public class GameControllerLevelTwo : MonoBehaviour
             // Removal happens only after the matching collider is enabled, so the next call to
             // First() moves on to the following entry. When the key matches no case, the entry is
             // still removed and no collider changes.
-            hiddenObjectsDictionary.Remove(hiddenObjectsDictionary.First().Key.ToString());
+            hiddenObjectsDictionary.Remove(hiddenObjectsDictionary.First().Key);
         }
     }
     #endregion   
@@ -1306,7 +1306,7 @@ public class GameControllerLevelTwo : MonoBehaviour
     public string RaycastFunct2D(Vector3 v)
     {
         //Use the 2D Physics API.
-        Vector2 v2 = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
         //Raycast, which works with 2D colliders
         RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero); //Vector2.zero - for 2d collider
 

@@ -86,7 +86,7 @@ public class GameControllerMainMenu : MonoBehaviour
         // Spacing between level cards, measured from the first two entries of levels. It assumes
         // at least two levels, evenly spaced on x. Example: anchored x of 0 and 600 gives 600, so
         // level i sits i * 600 units along the scroll.
-        distanceBetweenElements = (int)Mathf.Abs(((RectTransform)levels[1].GetComponent<RectTransform>()).anchoredPosition.x - ((RectTransform)levels[0].GetComponent<RectTransform>()).anchoredPosition.x);
+        distanceBetweenElements = (int)Mathf.Abs(levels[1].GetComponent<RectTransform>().anchoredPosition.x - levels[0].GetComponent<RectTransform>().anchoredPosition.x);
         // The scroll's starting x is captured before UnlockNextLevel moves it, so every later
         // scroll is computed from this origin. Without it, the offsets would pile up.
         scrollTransformAnchoredPositionX = scrollTransform.anchoredPosition.x;
@@ -106,7 +106,7 @@ public class GameControllerMainMenu : MonoBehaviour
         {
             // Shows stars won out of a fixed total of five, e.g. "3/5". It expects numberOfStars
             // to be no longer than starsWonInLevel.
-            numberOfStars[i].text = GeneralSettings.starsWonInLevel[i] + "/" + "5"; 
+            numberOfStars[i].text = GeneralSettings.starsWonInLevel[i] + "/5"; 
         }
       
 

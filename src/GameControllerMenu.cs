@@ -106,7 +106,7 @@ public class GameControllerMenu : MonoBehaviour
         GeneralSettings.numberOfStarts++;
         // The count is saved before anything else so that LogoHolderStartBtn can skip the
         // interstitial on the first start only.
-        PlayerPrefs.SetInt("numberOfStarts", (int)GeneralSettings.numberOfStarts);
+        PlayerPrefs.SetInt("numberOfStarts", GeneralSettings.numberOfStarts);
 
         BannerAndInterstital.Instance.ShowBanner();
 
@@ -183,7 +183,7 @@ public class GameControllerMenu : MonoBehaviour
         }
 
         //Coins
-        coins.text = ((int)GeneralSettings.coins).ToString();
+        coins.text = GeneralSettings.coins.ToString();
     }
 
     /// <summary>
@@ -290,7 +290,7 @@ public class GameControllerMenu : MonoBehaviour
     void Update()
     {
         //Coins
-        coins.text = ((int)GeneralSettings.coins).ToString();
+        coins.text = GeneralSettings.coins.ToString();
 
         // Escape is polled every frame here because the back key arrives only through Input, not
         // as a UI event.
@@ -466,7 +466,7 @@ public class GameControllerMenu : MonoBehaviour
             SoundManager.Instance.SoundClickPlay();
 
             GeneralSettings.currentWorld = 0;
-            PlayerPrefs.SetInt("world", (int)GeneralSettings.currentWorld);
+            PlayerPrefs.SetInt("world", GeneralSettings.currentWorld);
             PlayerPrefs.Save();
 
             ShowMainMenu();
@@ -485,7 +485,7 @@ public class GameControllerMenu : MonoBehaviour
             SoundManager.Instance.SoundClickPlay();
 
             GeneralSettings.currentWorld = 1;
-            PlayerPrefs.SetInt("world", (int)GeneralSettings.currentWorld);
+            PlayerPrefs.SetInt("world", GeneralSettings.currentWorld);
             PlayerPrefs.Save();
 
             ShowMainMenu();

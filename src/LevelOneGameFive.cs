@@ -118,7 +118,7 @@ public class LevelOneGameFive : MonoBehaviour
             GeneralSettings.points[0] += gameController.pointsSum;
 
             PlayerPrefs.SetInt("levelOneGameNumber", GeneralSettings.gameNumberInLevel[0]);
-            PlayerPrefs.SetInt("coins", (int)GeneralSettings.coins);
+            PlayerPrefs.SetInt("coins", GeneralSettings.coins);
             PlayerPrefs.SetInt("pointsInLevelOne", GeneralSettings.points[0]);
 
             PlayerPrefs.Save();
