@@ -390,11 +390,10 @@ public class GameControllerLevelEight : MonoBehaviour
 	public void EnableCollider ()
 	{
 		if (hiddenObjectsDictionary.Count > 0) {
-			string key = hiddenObjectsDictionary.First ().Key;
 			// Each key must match a display name used when the dictionary is filled, and each case
 			// maps it to a scene object named Object_1 to Object_38; a key with no case removes
 			// the entry without enabling any collider.
-			switch (key) {
+			switch (hiddenObjectsDictionary.First ().Key) {
 			case "Banjo":
 				GameObject.Find ("Object_1").GetComponent<Collider2D> ().enabled = true;
 				break;

@@ -441,8 +441,7 @@ public class GameControllerLevelFour : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == 6)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[6];
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[6])
             {
                 case 1:
                     if (!games.gameTA.activeSelf)
@@ -1073,8 +1072,7 @@ public class GameControllerLevelFour : MonoBehaviour {
             }
             else if (GeneralSettings.currentLevel == 6)
             {
-                int gameNumber = GeneralSettings.gameNumberInLevel[6];
-                switch (gameNumber)
+                switch (GeneralSettings.gameNumberInLevel[6])
                 {
                     case 1:
                         if (games.gameTA.activeSelf)
@@ -1159,8 +1157,7 @@ public class GameControllerLevelFour : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == 6)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[6];
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[6])
             {
                 case 1:
                     if (!games.gameTA.activeSelf)
@@ -1234,8 +1231,7 @@ public class GameControllerLevelFour : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == 6)
         {
-            int gameNumber = GeneralSettings.gameNumberInLevel[6];
-            switch (gameNumber)
+            switch (GeneralSettings.gameNumberInLevel[6])
             {
                 case 1:
                     if (!games.gameTA.activeSelf)

@@ -210,8 +210,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 	void TimeStart()
 	{
 		//showing play time while game is started
-		string timeString = string.Format("{0:00}:{1:00}", minutes, seconds);
-		timeText.text = timeString;
+		timeText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 	}
 
 	void HintBtnInactivity()

@@ -137,8 +137,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 								break;
 						}
 				} else if (GeneralSettings.world2CurrentLevel == 3) {
-						int gameNum = GeneralSettings.world2GameNumberInLevel[3];
-						switch (gameNum) {
+						switch (GeneralSettings.world2GameNumberInLevel[3]) {
 						case 1:
 								if (!games.gameTA.activeSelf) {
 										games.gameTA.SetActive(true);
@@ -373,8 +372,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 			
 						StartCoroutine (Playtimer ());
 				} else if (GeneralSettings.world2CurrentLevel == 3) {
-						int gameNum = GeneralSettings.world2GameNumberInLevel[3];
-						switch (gameNum) {
+						switch (GeneralSettings.world2GameNumberInLevel[3]) {
 						case 1:
 								if (!games.gameTA.activeSelf) {
 										games.gameTA.SetActive(true);
@@ -867,8 +865,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 										break;
 								}
 						} else if (GeneralSettings.world2CurrentLevel == 3) {
-								int gameNum = GeneralSettings.world2GameNumberInLevel[3];
-								switch (gameNum) {
+								switch (GeneralSettings.world2GameNumberInLevel[3]) {
 								case 1:
 										if (games.gameTA.activeSelf) {
 												games.gameTA.SetActive(false);
@@ -932,8 +929,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 			
 						StartCoroutine (Playtimer ());
 				} else if (GeneralSettings.world2CurrentLevel == 3) {
-						int gameNum = GeneralSettings.world2GameNumberInLevel[3];
-						switch (gameNum) {
+						switch (GeneralSettings.world2GameNumberInLevel[3]) {
 						case 1:
 								if (!games.gameTA.activeSelf) {
 										games.gameTA.SetActive(true);
@@ -989,8 +985,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 			
 						StartCoroutine (Playtimer ());
 				} else if (GeneralSettings.world2CurrentLevel == 3) {
-						int gameNum = GeneralSettings.world2GameNumberInLevel[3];
-						switch (gameNum) {
+						switch (GeneralSettings.world2GameNumberInLevel[3]) {
 						case 1:
 								if (!games.gameTA.activeSelf) {
 										games.gameTA.SetActive(true);
