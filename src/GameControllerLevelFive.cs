@@ -637,14 +637,14 @@ public class GameControllerLevelFive : MonoBehaviour
 		}
 
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-		Vector3 cameraScreenPos = ray.origin; //world position under the mouse cursor
+		Vector3 rayOrigin = ray.origin; //world position under the mouse cursor
 		GameObject wrongAnswerObject = WrongAnswerObjectPooler.instance.GetPooledObject ();
 		
 		if (wrongAnswerObject == null) {
 			return;
 		}
 		
-		wrongAnswerObject.transform.position = new Vector3 (cameraScreenPos.x, cameraScreenPos.y, 20.0f);
+		wrongAnswerObject.transform.position = new Vector3 (rayOrigin.x, rayOrigin.y, 20.0f);
 		wrongAnswerObject.transform.rotation = gameObject.transform.rotation;
 		wrongAnswerObject.SetActive (true);
 		
@@ -719,7 +719,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		GameObject hiddenObjects = GameObject.Find ("HiddenObjects");
 		
 		if (hiddenObjects != null) {
-			for (int i = hiddenObjects.transform.childCount, j = 0; j < i; j++) {
+			for (int childCount = hiddenObjects.transform.childCount, j = 0; j < childCount; j++) {
 				if (hiddenObjects.transform.GetChild (j).collider2D.enabled) {
 					GameObject hintObject = HintObjectPooler.instance.GetPooledObject ();
 					if (hintObject == null) {

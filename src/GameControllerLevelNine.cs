@@ -1280,9 +1280,9 @@ public class GameControllerLevelNine : MonoBehaviour {
         {
             currentUsedFont = normalFont;
             // Find all texts in the Resources
-            UnityEngine.UI.Text[] texts2 = Resources.FindObjectsOfTypeAll<UnityEngine.UI.Text>();
+            UnityEngine.UI.Text[] texts = Resources.FindObjectsOfTypeAll<UnityEngine.UI.Text>();
 
-            foreach (UnityEngine.UI.Text text in texts2)
+            foreach (UnityEngine.UI.Text text in texts)
             {
                 if (text.font == russianFont)
                 {

@@ -176,7 +176,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 		QuitGame();
 		if(Variables.startGame)
 		{
-			TimeStart();
+			ShowPlayTime();
 			HintBtnInactivity();
 			DisableHintAfterSeconds();
 			if(isWrongAnswer)
@@ -207,7 +207,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 		}
 	}
 	
-	void TimeStart()
+	void ShowPlayTime()
 	{
 		//showing play time while game is started
 		timeText.text = string.Format("{0:00}:{1:00}", minutes, seconds);

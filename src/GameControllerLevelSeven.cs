@@ -666,12 +666,12 @@ public class GameControllerLevelSeven : MonoBehaviour {
 				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 				Vector3 rayOrigin = ray.origin;
 		
-				GameObject prefab = WrongAnswerObjectPooler.instance.GetPooledObject();
-				if(prefab == null) return;
+				GameObject wrongAnswerObject = WrongAnswerObjectPooler.instance.GetPooledObject();
+				if(wrongAnswerObject == null) return;
 		
-				prefab.transform.position = new Vector3(rayOrigin.x, rayOrigin.y, 20f);
-				prefab.transform.rotation = transform.rotation;
-				prefab.SetActive(true); 
+				wrongAnswerObject.transform.position = new Vector3(rayOrigin.x, rayOrigin.y, 20f);
+				wrongAnswerObject.transform.rotation = transform.rotation;
+				wrongAnswerObject.SetActive(true); 
 				
 
 				SoundManager.Instance.SoundWrongPlay();
@@ -754,7 +754,7 @@ public class GameControllerLevelSeven : MonoBehaviour {
 		/// <summary>
 		/// The target is the first child of "HiddenObjects" whose collider is enabled. Only objects
 		/// currently on the list have enabled colliders, so the hint always points at one of them.
-		/// When no pooled prefab is free, it returns with hintOn left false.
+		/// When no pooled marker is free, it returns with hintOn left false.
 		/// </summary>
 		private void HintTheObject () {
 				GameObject hiddenObjects = GameObject.Find ("HiddenObjects");
@@ -764,19 +764,19 @@ public class GameControllerLevelSeven : MonoBehaviour {
 			
 						for (int i = 0; i < childrenCount; i++) {
 								if (hiddenObjects.transform.GetChild (i).collider2D.enabled) {
-										GameObject prefab = HintObjectPooler.instance.GetPooledObject();
-										if(prefab == null) return;
+										GameObject hintObject = HintObjectPooler.instance.GetPooledObject();
+										if(hintObject == null) return;
 					
 										hints.hintOn = true;
 					
-										prefab.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x,
+										hintObject.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x,
 												hiddenObjects.transform.GetChild(i).transform.position.y,	20f);
-										prefab.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
+										hintObject.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
 										
-										prefab.SetActive(true);
+										hintObject.SetActive(true);
 										// The hint button is locked only once the marker is really
 										// shown. DisableHint or the timeout turns it back on.
-										if(prefab.activeInHierarchy) {
+										if(hintObject.activeInHierarchy) {
 												DisableBtnHint();
 										}
 										break;

@@ -1229,13 +1229,13 @@ public class GameControllerLevelTen : MonoBehaviour {
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 vector2dir = Camera.main.ScreenToWorldPoint(v);
+        Vector2 touchPosWorld2D = Camera.main.ScreenToWorldPoint(v);
 
-        RaycastHit2D ray2d = Physics2D.Raycast(vector2dir, Vector2.zero);
+        RaycastHit2D hit = Physics2D.Raycast(touchPosWorld2D, Vector2.zero);
 
-        if (ray2d.collider != null)
+        if (hit.collider != null)
         {
-            return ray2d.transform.name;
+            return hit.transform.name;
         }
         return string.Empty;
     }

@@ -329,14 +329,14 @@ public class GameControllerLevelThree : MonoBehaviour {
     /// </summary>
     public IEnumerator WaitForAnimation(Animator animator)
     {
-        AnimatorStateInfo currentBingoState;
+        AnimatorStateInfo stateInfo;
         do
         {
             yield return null;
 
-            currentBingoState = animator.GetCurrentAnimatorStateInfo (0);
+            stateInfo = animator.GetCurrentAnimatorStateInfo (0);
         }
-        while (animator.gameObject.activeInHierarchy && 1.0f > currentBingoState.normalizedTime);
+        while (animator.gameObject.activeInHierarchy && 1.0f > stateInfo.normalizedTime);
 
 
         // Hides the game that ResumeGame shows again: the time-attack game or the level's game.
@@ -802,8 +802,8 @@ public class GameControllerLevelThree : MonoBehaviour {
 	
         // With Vector2.zero-style projection the ray origin is the tapped point in world space; z
         // is set to 20 below so the marker sits at a fixed depth.
-        Ray mouseWorldPos = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 newPos = mouseWorldPos.origin;
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Vector3 newPos = ray.origin;
 
         GameObject  Go = WrongAnswerObjectPooler.instance.GetPooledObject();
 
