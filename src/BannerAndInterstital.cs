@@ -8,8 +8,6 @@ using System.Collections;
 /// </summary>
 public class BannerAndInterstital : MonoBehaviour {
 
-    private static BannerAndInterstital _instance;
-
     public static BannerAndInterstital Instance { get; private set; }
 
     void Awake() 

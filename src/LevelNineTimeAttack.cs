@@ -21,7 +21,6 @@ public class LevelNineTimeAttack : MonoBehaviour
 	private string					key;
 	private string					value;
 
-	private string 					test;
 	private int						pointsPerObject;
 	private AnimatorStateInfo		stateInfo;
 

@@ -13,7 +13,6 @@ public class LevelTenGameFour : MonoBehaviour {
 	private string clickedOn;
 	private string key;
 	private string value;
-	private string test;
 	private int pointsPerObject;
 	private AnimatorStateInfo stateInfo;
 		

@@ -15,7 +15,6 @@ public class LevelTenGameOne : MonoBehaviour {
 	private string clickedOn;
 	private string key;
 	private string value;
-	private string test;
 	private int pointsPerObject;
 	private AnimatorStateInfo stateInfo;
 		

@@ -20,8 +20,6 @@ public class SoundManager : MonoBehaviour
     #region fields
     
 
-    private static SoundManager _instance;
-
     public AudioSource soundFinishScreen, soundBackgroundGameplay, soundBackgroundMenu, soundClick, soundCorrect, soundWrong, soundClockEnd, soundWinStar, soundClock, soundLogo, soundEyeBlink, soundShowMenuAnim, soundShowStartButton, soundMenusScroll, soundReadyGoCountdown, soundHintInactivity, soundHint, soundLevelFinished, soundFinishMenuPointsWon, soundFinishMenuCoinsReward, soundFinishMenuNextStar, soundFinishMenuStarsWon, soundLevelUnlock, soundClickOnClockInMenu, soundPeopleInFinishMenu;
 
     public int soundOnOff = 1;
