@@ -291,9 +291,8 @@ public class GameControllerLevelFour : MonoBehaviour {
         //if "_hint" is active
         if (hints.hintOn)
         {
-            // A bought hint stays on screen for hintDisableTime seconds. That is 5 after a
-            // timeout, but only 1.5 after DisableHint, so the first hint of a round lasts 5
-            // seconds and later ones 1.5.
+            // A bought hint stays on screen for hintDisableTime seconds: 5 at the start and after
+            // a timeout, 1.5 after DisableHint (a wrong tap, the coin offer or a pause).
             hints.hintDisableTime -= Time.deltaTime;
 
             if (hints.hintDisableTime <= 0f)
@@ -1019,8 +1018,7 @@ public class GameControllerLevelFour : MonoBehaviour {
         try
         {
             menuManager.ShowMenu(menus.videoForCoinsMenu);
-            // Opening the coin offer pauses play like the pause menu. Any running clock loop ends
-            // after its current one-second wait.
+            // Opening the coin offer pauses play like the pause menu and stops the running clock.
             Variables.startGame = false;
             StopAllCoroutines();
             Variables.pauseOn = true;

@@ -261,7 +261,7 @@ public class GameControllerLevelSix : MonoBehaviour {
 	
 	/// <summary>
 	/// Yields first so the state info reflects the newly shown menu, then waits until layer 0
-	/// finishes one pass (normalizedTime 1).
+	/// finishes one pass (normalizedTime 1) or the menu is hidden.
 	/// </summary>
 	public IEnumerator WaitForAnimation(Animator animator)
 	{

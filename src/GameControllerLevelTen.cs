@@ -346,8 +346,9 @@ public class GameControllerLevelTen : MonoBehaviour {
     }
 
     /// <summary>
-    /// Waits until the pause menu animation has finished one full cycle (normalizedTime 1), then
-    /// hides the game and stops every coroutine on this component, including both timers.
+    /// Waits until the pause menu animation has finished one full cycle (normalizedTime 1) or the
+    /// menu is hidden, then hides the game and stops every coroutine on this component, including
+    /// both timers.
     /// </summary>
     public IEnumerator WaitForAnimation (Animator animator)
     {
@@ -992,8 +993,8 @@ public class GameControllerLevelTen : MonoBehaviour {
     {
         try
         {
-            // Pauses play while the video offer is shown, but does not stop the running timers.
-            // They end on their own once startGame becomes false.
+            // Pauses play while the video offer is shown and stops the running timers;
+            // VideoForCoinsYes and VideoForCoinsNo start a new one.
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             StopAllCoroutines();

@@ -800,7 +800,7 @@ public class GameControllerLevelThree : MonoBehaviour {
             numberOfWrongAnswers++;
         }
 	
-        // With Vector2.zero-style projection the ray origin is the tapped point in world space; z
+        // The ray origin is the tapped point in world space; z
         // is set to 20 below so the marker sits at a fixed depth.
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         Vector3 newPos = ray.origin;
