@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 
 // Starts the game as the phone would: scene 0, then whatever the game loads, for a span of game time.

@@ -26,18 +26,8 @@ namespace UnityEngine
         {
         }
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-        }
-
         public void Call(string methodName, params object[] args) =>
             Calls.Add(new AndroidCall(methodName, args ?? Array.Empty<object>()));
-
-        public T Call<T>(string methodName, params object[] args)
-        {
-            Call(methodName, args);
-            return default;
-        }
 
         public T GetStatic<T>(string fieldName) =>
             typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default;

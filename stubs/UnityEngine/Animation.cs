@@ -52,7 +52,6 @@ namespace UnityEngine
     {
         public string lastPlayed;
         public int playCount;
-        public bool isPlaying;
 
         public bool Play() => Play("");
 
@@ -60,10 +59,7 @@ namespace UnityEngine
         {
             lastPlayed = animation;
             playCount++;
-            isPlaying = true;
             return true;
         }
-
-        public void Stop() => isPlaying = false;
     }
 }

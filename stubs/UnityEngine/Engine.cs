@@ -21,7 +21,6 @@ namespace UnityEngine
             public MonoBehaviour Target;
             public string Method;
             public double Due;
-            public double Repeat;
             public bool Done;
         }
 
@@ -66,11 +65,9 @@ namespace UnityEngine
             building = false;
             now = 0;
             frame = 0;
-            Time.time = 0f;
             Time.deltaTime = 0f;
             Input.Clear();
             AndroidJavaObject.Calls.Clear();
-            Debug.Lines.Clear();
             Exceptions.Clear();
             Application.loadedLevel = -1;
             Application.isQuitRequested = false;
@@ -84,7 +81,6 @@ namespace UnityEngine
 
             Time.deltaTime = deltaTime;
             now += deltaTime;
-            Time.time = (float)now;
             frame++;
             foreach (var go in objects)
                 if (go.activeInHierarchy)
@@ -97,7 +93,7 @@ namespace UnityEngine
                 {
                     mb.started = true;
                     if (Call(mb, Lookup(mb).Start) is IEnumerator routine)
-                        StartCoroutine(mb, routine, "Start");
+                        StartCoroutine(mb, routine);
                 }
 
             foreach (var mb in Behaviours())
@@ -380,34 +376,21 @@ namespace UnityEngine
 
         // ---- invokes ----
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat) =>
-            invokes.Add(new PendingInvoke { Target = target, Method = method, Due = now + delay, Repeat = repeat });
-
-        internal static void CancelInvokes(MonoBehaviour target, string method)
-        {
-            foreach (var inv in invokes)
-                if (ReferenceEquals(inv.Target, target) && (method == null || inv.Method == method))
-                    inv.Done = true;
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method) =>
-            invokes.Exists(inv => !inv.Done && ReferenceEquals(inv.Target, target) && (method == null || inv.Method == method));
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay) =>
+            invokes.Add(new PendingInvoke { Target = target, Method = method, Due = now + delay });
 
         static void RunInvokes()
         {
             foreach (var inv in invokes.ToArray())
             {
-                if (inv.Done || inv.Target.destroyed)
+                if (inv.Target.destroyed)
                 {
                     inv.Done = true;
                     continue;
                 }
                 if (now < inv.Due - Eps)
                     continue;
-                if (inv.Repeat > 0)
-                    inv.Due += inv.Repeat;
-                else
-                    inv.Done = true;
+                inv.Done = true;
                 var m = FindMethod(inv.Target.GetType(), inv.Method, p => p.Length == 0);
                 if (m == null)
                     Debug.LogError("Trying to Invoke method: " + inv.Target.GetType().Name + "." + inv.Method + " couldn't be called.");
@@ -419,7 +402,7 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null)
             {
@@ -431,7 +414,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine(owner, routine, methodName);
+            var co = new Coroutine(owner, routine);
             coroutines.Add(co);
             Step(co);
             return co;
@@ -479,7 +462,7 @@ namespace UnityEngine
             if (yielded is WaitForSeconds wait)
                 co.readyTime = now + wait.seconds;
             else if (yielded is IEnumerator nested)
-                yielded = StartCoroutine(co.owner, nested, null);
+                yielded = StartCoroutine(co.owner, nested);
             if (yielded is Coroutine child && child != co && !child.done)
             {
                 co.waitingFor = child;
@@ -522,7 +505,7 @@ namespace UnityEngine
                     received = true;
                     var result = Call(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null);
                     if (result is IEnumerator routine)
-                        StartCoroutine(mb, routine, name);
+                        StartCoroutine(mb, routine);
                 }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + name + " has no receiver!");

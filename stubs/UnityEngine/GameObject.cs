@@ -13,11 +13,6 @@ namespace UnityEngine
         internal bool destroying;
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, Type.EmptyTypes)
         {
@@ -135,14 +130,6 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in components)
-                if (type.IsInstanceOfType(c) && !c.destroyed)
-                    return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -150,16 +137,6 @@ namespace UnityEngine
                 if (c is T t && !c.destroyed)
                     list.Add(t);
             return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            foreach (var go in Subtree())
-                if (includeInactive || go.activeInHierarchy)
-                    foreach (var c in go.components)
-                        if (c is T t && !c.destroyed)
-                            return t;
-            return default;
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -179,10 +156,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, SendMessageOptions options) =>
             Engine.SendMessage(this, methodName, null, false, options);
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) =>
-            Engine.SendMessage(this, methodName, value, true, options);
-
         // By name, or by a path "a/b/c" (a leading '/' means a root object); active objects only.
         public static GameObject Find(string name)
         {

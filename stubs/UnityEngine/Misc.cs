@@ -1,12 +1,10 @@
 // Stand-in for the Unity engine (not rebuilt): Debug, attributes, enums, assets (Sprite, Font, AudioClip) and simple components.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Debug
     {
-        public static readonly List<string> Lines = new List<string>();
         public static bool Quiet;
 
         public static void Log(object message) => Write("[Log] ", message);
@@ -16,7 +14,6 @@ namespace UnityEngine
         static void Write(string prefix, object message)
         {
             string line = prefix + (message ?? "Null");
-            Lines.Add(line);
             if (!Quiet)
                 Console.Out.WriteLine(line);
         }
@@ -102,7 +99,6 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     // Play and Stop only set the flags the game and the host read.
@@ -111,8 +107,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying;
         public int playCount;
-        public bool loop;
-        public float volume = 1f;
 
         public void Play()
         {

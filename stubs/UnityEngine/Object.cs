@@ -59,21 +59,6 @@ namespace UnityEngine
                 go.transform.root.gameObject.dontDestroy = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var go in Engine.objects)
-            {
-                if (go.destroyed || !go.activeInHierarchy)
-                    continue;
-                if (go is T g)
-                    return g;
-                foreach (var c in go.components)
-                    if (c is T t && !c.destroyed)
-                        return t;
-            }
-            return null;
-        }
-
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -115,17 +100,13 @@ namespace UnityEngine
             bool rect = src.transform is RectTransform;
             var dst = rect ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
             dst.tag = src.tag;
-            dst.layer = src.layer;
             dst.activeSelfField = src.activeSelfField;
             Transform st = src.transform, dt = dst.transform;
             dt.localPosition = st.localPosition;
             dt.localScale = st.localScale;
             dt.rotation = st.rotation;
             if (rect)
-            {
                 ((RectTransform)dt).anchoredPosition = ((RectTransform)st).anchoredPosition;
-                ((RectTransform)dt).sizeDelta = ((RectTransform)st).sizeDelta;
-            }
             if (parent != null)
             {
                 dt.parentT = parent;

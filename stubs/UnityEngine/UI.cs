@@ -1,19 +1,14 @@
-// Stand-in for the Unity engine (not rebuilt): the UI components (Text, Image, Button) and UnityEvent.
-using System.Collections.Generic;
-using UnityEngine.Events;
-
+// Stand-in for the Unity engine (not rebuilt): the UI components (Text, Image, Button).
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color { get; set; } = Color.white;
     }
 
     public class Text : Graphic
     {
         public string text { get; set; } = "";
         public Font font { get; set; }
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : Graphic
@@ -36,26 +31,5 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public UnityEvent onClick { get; set; } = new UnityEvent();
-    }
-}
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
-
-        public void Invoke()
-        {
-            foreach (var call in listeners.ToArray())
-                call();
-        }
     }
 }
