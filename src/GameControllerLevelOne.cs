@@ -992,13 +992,13 @@ public class GameControllerLevelOne : MonoBehaviour {
 		if(PlayerPrefs.GetString("choosenLanguage") != "_rus" && currentUsedFont == russianFont)
 		{
 			currentUsedFont = normalFont;
-			Text [] _AllObjects2 = Resources.FindObjectsOfTypeAll<Text>();
-			foreach( Text _Object2 in _AllObjects2)
+			Text [] _AllObjects = Resources.FindObjectsOfTypeAll<Text>();
+			foreach( Text _Object in _AllObjects)
 			{
-				if (_Object2.font == russianFont)
+				if (_Object.font == russianFont)
 				{
-					Debug.Log("font: " + _Object2.font.name + " changed into: " + normalFont.name);
-					_Object2.font = normalFont;
+					Debug.Log("font: " + _Object.font.name + " changed into: " + normalFont.name);
+					_Object.font = normalFont;
 				}
 				
 			}
